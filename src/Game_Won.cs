@@ -1,0 +1,61 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Game_Won : MonoBehaviour
+{
+    
+    public GameObject Game_Won_Panel;
+    public GameObject In_Game_GUI;
+    public GameObject Unlock_Level;
+    public UILabel Show_Winning_Price;
+    public UILabel Reward_Winning_Price;
+    public UILabel Total_Distance;
+    public UILabel Close_Calls_Distance;
+    public UILabel High_Speed_Distance;
+    public UILabel Opposite_Lane_Distance;
+    public UILabel Reward_Total_Distance;
+    public UILabel Reward_Close_Calls;
+    public UILabel Reward_High_Speed;
+    public UILabel Reward_Opposite_lane;
+    public UILabel Reward_Show_Total;
+    public Text ref_finalPts;
+    void Start()
+    {
+      
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    public void LevelClear() { 
+    }
+
+    /// <summary>
+    /// Fills the win panel; prize is double Game_Cash, and the shown total adds saved TotalCoins,
+    /// doubled cash and final_cash.
+    /// </summary>
+    public void Show()
+    {
+        int coin = PlayerPrefs.GetInt ("TotalCoins" , 0);
+        Game_Won_Panel.SetActive(true);
+        In_Game_GUI.GetComponent<InGameGUI>().call_game_end();
+        Unlock_Level.GetComponent<Level_Up>().Unlock_The_Level();
+        Show_Winning_Price.text = "$" + GameController.Instance.Game_Cash * 2;
+        Total_Distance.text = "" + In_Game_GUI.GetComponent<InGameGUI>().distance_travelled;
+        Close_Calls_Distance.text = "" + In_Game_GUI.GetComponent<InGameGUI>().close_overtakes;
+        High_Speed_Distance.text = "" + In_Game_GUI.GetComponent<InGameGUI>().hs_dis_travelled;
+        Opposite_Lane_Distance.text = "" + In_Game_GUI.GetComponent<InGameGUI>().op_dir_dis;
+        Reward_Winning_Price.text = "$ " + GameController.Instance.Game_Cash * 2;
+        Reward_Total_Distance.text = "$ " + In_Game_GUI.GetComponent<InGameGUI>().cashier[0];
+        Reward_Close_Calls.text = "$ " + In_Game_GUI.GetComponent<InGameGUI>().cashier[1];
+        Reward_High_Speed.text = "$ " + In_Game_GUI.GetComponent<InGameGUI>().cashier[2];
+        Reward_Opposite_lane.text = "$ " + In_Game_GUI.GetComponent<InGameGUI>().cashier[3];
+        Reward_Show_Total.text = "$ " + (In_Game_GUI.GetComponent<InGameGUI>().final_cash + GameController.Instance.Game_Cash * 2);
+        ref_finalPts.text = (coin + GameController.Instance.Game_Cash * 2 + In_Game_GUI.GetComponent<InGameGUI>().final_cash).ToString();
+        // Hides the in-game GUI last because the values above are read from it.
+        In_Game_GUI.SetActive(false);
+    }
+ }
