@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the game's UI panels.
+/// </summary>
+public class BaseUI : MonoBehaviour {
+}
