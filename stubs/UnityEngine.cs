@@ -83,6 +83,9 @@ namespace UnityEngine {
 		public T GetComponent<T> () {
 			return components.OfType<T>().FirstOrDefault();
 		}
+		public T[] GetComponents<T> () {
+			return components.OfType<T>().ToArray();
+		}
 
 		public void SetActive (bool value) {
 			activeSelf = value;
@@ -187,6 +190,7 @@ namespace UnityEngine {
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
+		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) {
 			return children[index];
 		}
@@ -246,9 +250,9 @@ namespace UnityEngine {
 
 		/// <summary>Empties the scene and the clock; PlayerPrefs go back to memory only.</summary>
 		public static void Reset () {
-			foreach (GameObject go in objects)
-				go.destroyed = true;
-			objects.Clear();
+			foreach (GameObject go in objects.ToList())
+				if (go.transform.parent == null)
+					DestroyNow(go);
 			tasks.Clear();
 			destroys.Clear();
 			keys.Clear();
@@ -396,8 +400,9 @@ namespace UnityEngine {
 		}
 
 		static void DestroyNow (Object obj) {
-			var go = obj as GameObject;
-			if (go == null) {
+			if (obj.destroyed)
+				return;
+			if (!(obj is GameObject go)) {
 				obj.destroyed = true;
 				((Component)obj).gameObject.components.Remove((Component)obj);
 				return;
