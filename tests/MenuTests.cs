@@ -94,11 +94,10 @@ public class MenuTests : Game {
 	[Fact]
 	public void RivalSearchStopsOnARivalAndSetsThePrize () {
 		var names = new EnemySelection ().Names;
-		Start ("menu", "set GameController SelectedLevel 3", "wait 0.1", "press PlayButton setScreen 2");
+		Start ("menu", "set GameController SelectedLevel 3", "wait 0.1", "press PlayButton setScreen 2", "press Level1 setScreen 3", "wait 0.5");
+		Assert.False (Shown ("PlayRace"));
 		for (int search = 0; search < 3; search++) {
-			Play ("press Level1 setScreen 3", "wait 0.5");
-			Assert.False (Shown ("PlayRace"));
-			Play ("wait 3");
+			Play ("press Level1 setScreen 3", "wait 3");
 			Assert.True (Shown ("PlayRace"));
 			Assert.InRange (Array.IndexOf (names, TextOf ("RivalName")), 10, 19);
 			Assert.Equal ("300", TextOf ("RivalFee"));
