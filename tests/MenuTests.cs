@@ -107,6 +107,8 @@ public class MenuTests : Game {
 			Assert.True (Shown ("LevelChoice"));
 			Assert.False (Shown ("RivalSearch"));
 		}
+		Play ("load level");
+		Assert.Equal (600, GameController.Instance.Game_Cash);
 	}
 
 	[Fact]

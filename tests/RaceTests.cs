@@ -142,10 +142,11 @@ public class RaceTests : Game {
 
 	[Fact]
 	public void StoppedPlayerLosesByDistance () {
-		string said = Race (1, "set Player player_speed 0", "wait 6");
+		string said = Race (1, "set Player player_speed 5", "wait 7");
 		Assert.True (Shown ("LostText"));
 		Assert.Contains ("Sound game_over", said);
-		Play ("wait 4");
+		Assert.Equal (5, Get<player_controls> ("Player").player_speed);
+		Play ("wait 3");
 		Assert.True (Shown ("GameOverPanel"));
 		Assert.Equal (0, Get<player_controls> ("Player").player_speed);
 	}
