@@ -13,7 +13,7 @@ namespace UnityEngine {
 	public enum ForceMode { Force, Impulse }
 	public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
 	public enum RuntimePlatform { WindowsEditor, LinuxPlayer }
-	public enum KeyCode { Escape, Space, Return }
+	public enum KeyCode { Escape }
 
 	public class HideInInspector : Attribute { }
 
@@ -108,16 +108,9 @@ namespace UnityEngine {
 		public static string GetString (string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static void SetInt (string key, int value) { Set(key, value); }
 		public static void SetString (string key, string value) { Set(key, value); }
-		public static void DeleteAll () {
-			values.Clear();
-			Save();
-		}
 
 		static void Set (string key, object value) {
 			values[key] = value;
-			Save();
-		}
-		static void Save () {
 			if (file != null)
 				File.WriteAllLines(file, values.Select(pair => pair.Key + (pair.Value is int ? " int " : " string ") + pair.Value));
 		}
