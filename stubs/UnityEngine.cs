@@ -119,12 +119,6 @@ namespace UnityEngine {
 		public T GetComponent<T> () {
 			return gameObject.GetComponent<T>();
 		}
-		public void SendMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-			gameObject.SendMessage(methodName, value, options);
-		}
-		public void SendMessage (string methodName, SendMessageOptions options) {
-			gameObject.SendMessage(methodName, null, options);
-		}
 		public void SendMessageUpwards (string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
 			var line = new List<GameObject>();
 			for (Transform t = transform; t != null; t = t.parent)
