@@ -120,7 +120,7 @@ public static class Scenes {
 		offer.CoinSound = coins;
 		offer.ref_basicPackbtn = Tap ("FreeOffer", offers).gameObject;
 		offer.ref_timeRemaining = Label ("TimeRemaining", offer.ref_basicPackbtn, "50 $");
-		offer.videoBtn = Add<Image> (Tap ("VideoOffer", offers).gameObject);
+		Tap ("VideoOffer", offers);
 		Tap ("CloseOffers", offers);
 		offer.gm = offer.ref_congratesPanel = Popup ("Congrats", offers).gameObject;
 		offer.ref_coinsParticles = Hidden (Make ("CoinParticles", offers));
@@ -146,7 +146,6 @@ public static class Scenes {
 		Tap ("BackFromSearch", search);
 		rival.entryLevelsCash = Enumerable.Range (1, 20).Select (level => level * 100).ToArray ();
 		rival.Faces = rival.Names.Select (name => Art<Sprite> ("face_" + name)).ToArray ();
-		rival.ref_particles = new GameObject[0];
 
 		GameObject quit = Make ("QuitDialog", canvas);
 		QuitUIController dialog = Add<QuitUIController> (quit);
@@ -176,7 +175,6 @@ public static class Scenes {
 		bonus.RewardAmount = new List<int> { 100, 150, 200, 250, 300, 400, 500 };
 		bonus.CoinsEffect = Engine.Prefab (Make ("CoinsEffect"));
 		bonus.CoinSound = coins;
-		bonus.ref_cash = cash;
 		Tap ("CloseBonus", popup);
 		dailyCheck.DailyBonus = Hidden (popup);
 	}
@@ -236,7 +234,6 @@ public static class Scenes {
 		Add<Deteck_Attack> (bike);
 		ai.Hit_Sound = Art<AudioClip> ("hit");
 		ai.Die_Sound = Art<AudioClip> ("die");
-		ai.Horn_Sound = Art<AudioClip> ("horn");
 		ai.Kill_Ticker = killTicker;
 		ai.Game_Won_P = won;
 		Add<Detect_Car> (Box (name + "_Ahead", bike).gameObject);
@@ -289,7 +286,6 @@ public static class Scenes {
 		GameObject calculation = Make ("Distance_Calculation");
 		Find_Distance distance = Add<Find_Distance> (calculation);
 		distance.Player = player;
-		distance.Enemy_Manage = spawner;
 		distance.Player_Die = hud;
 		distance.Game_Won = won;
 		distance.Print_Distance = gap;
@@ -330,7 +326,7 @@ public static class Scenes {
 		DoubleRewerdChecker twice = Add<DoubleRewerdChecker> (clear);
 		twice.CoinSound = coins;
 		twice.ref_cash = Label ("LevelCash", clear);
-		twice.videoBtn = Add<Image> (Tap ("DoubleReward", clear).gameObject);
+		Tap ("DoubleReward", clear);
 		twice.ref_congratesPanel = Popup ("DoubleCongrats", clear).gameObject;
 		Hidden (clear);
 
