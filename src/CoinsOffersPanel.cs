@@ -205,10 +205,11 @@ public class CoinsOffersPanel : MonoBehaviour {
 		}
 		else
 		{
-			ref_timeRemaining.text="Collect in \n"+(59-Difference.Minutes)+"m:"+(59-Difference.Seconds)+"s" ;
+			System.TimeSpan remaining = System.TimeSpan.FromHours(2) - Difference;
+			ref_timeRemaining.text="Collect in \n"+(int)remaining.TotalMinutes+"m:"+remaining.Seconds+"s" ;
 			
 			if(ref_MiniPanel.GetComponent<MiniPanel>()!=null){
-				ref_MiniPanel.GetComponent<MiniPanel>().ref_message.text="Come back in "+(59-Difference.Minutes)+"m:"+(59-Difference.Seconds)+"s\nOR Watch Video to earn dollars" ;
+				ref_MiniPanel.GetComponent<MiniPanel>().ref_message.text="Come back in "+(int)remaining.TotalMinutes+"m:"+remaining.Seconds+"s\nOR Watch Video to earn dollars" ;
 			}
 			int hoursRemaining = (23-Difference.Hours);
 			

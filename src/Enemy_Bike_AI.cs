@@ -284,7 +284,7 @@ public class Enemy_Bike_AI : MonoBehaviour
         }
         if(Biker_Died)
         {
-            Enim_Racing_Speed = Enim_Racing_Speed - 0.15f;
+            Enim_Racing_Speed = Mathf.Max(Enim_Racing_Speed - 0.15f, 0.0f);
         }
 
     }
@@ -389,9 +389,9 @@ public class Enemy_Bike_AI : MonoBehaviour
 
                 Enim_Die();
                 BlastingEffects();
-                // enimycount is per instance and only increments in Enim_Die, so within one biker
-                // it reaches 1 here.
-                if(_Level <= 3 &&  enimycount ==4)
+                // Levels 0-3 have one rival, so its kill wins; enimycount is per instance and only
+                // increments in Enim_Die, so it reaches 1 here.
+                if(_Level <= 3 &&  enimycount ==1)
                 {
 					_Player.SendMessage("PlayWinAnimation" , SendMessageOptions.DontRequireReceiver);
                     StartCoroutine(General(4.0f, 8));
@@ -452,6 +452,7 @@ public class Enemy_Bike_AI : MonoBehaviour
     public void Enim_Die()
     {
 		enimycount ++ ;
+        Biker_Died = true;
 
         _Collider.enabled = false;
         Now_I_Am_Died = true;

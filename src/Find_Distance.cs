@@ -35,7 +35,7 @@ public class Find_Distance : MonoBehaviour
     {
         All_Bikers = GameObject.FindGameObjectsWithTag("Enemy");
         Level_Is = GameController.Instance.SelectedLevel;
-        // Array length is fixed at start; if more bikers appear later, Check would index past it.
+        // Check resizes the array to the bikers found on each frame.
         Bikes_Position = new float[All_Bikers.Length];
     }
 
@@ -69,6 +69,12 @@ public class Find_Distance : MonoBehaviour
     void Check()
     {
         All_Bikers = GameObject.FindGameObjectsWithTag("Enemy");
+        // A destroyed biker's slot goes, so its last z cannot stay the leader; with none left the
+        // last gap stays until the kill win.
+        if (All_Bikers.Length > 0)
+        {
+            System.Array.Resize(ref Bikes_Position, All_Bikers.Length);
+        }
         for (int i = 0; i < All_Bikers.Length; i++)
         {
             // Only living bikers update their slot; dead ones keep their last z until destroyed.
@@ -91,8 +97,9 @@ public class Find_Distance : MonoBehaviour
         }
         // FindGameObjectsWithTag returns an empty array once every biker is destroyed, which
         // counts as a kill win.
-        if(Level_Is > 5 && All_Bikers.Length <=0)
+        if(Level_Is > 5 && All_Bikers.Length <=0 && !stopCalling)
         {
+            stopCalling = true;
             print("all bikers are destroyed");
             Game_Won_Player_By_Killing();
         }
@@ -165,7 +172,8 @@ public class Find_Distance : MonoBehaviour
             Print_Distance.color = Color.green;
         }
 
-        // stopCalling makes the loss sequence start only once even though this runs every frame.
+        // stopCalling makes the race's end, a loss or a win, start only once even though this runs
+        // every frame.
         if (Distance < -To_Beat_player)
         {
             if (stopCalling)
@@ -194,8 +202,9 @@ public class Find_Distance : MonoBehaviour
             }
         }
 
-        if (Distance > Distance_To_Beat_Enim)
+        if (Distance > Distance_To_Beat_Enim && !stopCalling)
         {
+            stopCalling = true;
             RaceWinByDist();
         }
         // When the player just passes the rival by 1-2 units, the rival gets player speed +4 to

@@ -64,17 +64,20 @@ public class RaceTests : Game {
 	}
 
 	[Fact]
-	public void TwoBatHitsKillTheRival () {
+	public void TwoBatHitsKillTheRivalAndWinUpToLevelThree () {
 		string said = Race (1, "trigger Rival Bat");
 		Assert.Contains ("Rival plays animation Hit", said);
 		Assert.Equal (0.5f, Get<UISlider> ("Rival_Health").value);
 		said = Play ("trigger Rival Bat");
 		Assert.Contains ("Rival plays animation die", said);
 		Assert.Contains ("Adding Force In y direction", said);
-		Play ("wait 4.4");
-		Assert.NotNull (Find ("Rival"));
+		Assert.Contains ("Player plays animation win", said);
+		Assert.True (Shown ("KillTicker"));
+		Play ("wait 3.9");
+		Assert.False (Shown ("LevelClear"));
 		Play ("wait 0.2");
-		Assert.Null (Find ("Rival"));
+		Assert.True (Shown ("LevelClear"));
+		Assert.False (Shown ("KillTicker"));
 	}
 
 	[Fact]
@@ -164,6 +167,8 @@ public class RaceTests : Game {
 		var hud = Get<InGameGUI> ("HUD");
 		Assert.True (hud.hs_dis_travelled > 250);
 		Assert.Equal (hud.final_cash + 200, int.Parse (Get<UILabel> ("Reward_Show_Total").text.Substring (2)));
+		// The panel is filled once, before the level's pay reaches TotalCoins.
+		Assert.Equal (hud.final_cash + 200, int.Parse (TextOf ("FinalPoints")));
 		Assert.False (Shown ("HUD"));
 		Assert.Equal (2, PlayerPrefs.GetInt ("UnlockedLevel"));
 	}
@@ -192,12 +197,17 @@ public class RaceTests : Game {
 
 	[Fact]
 	public void AboveLevelFiveTheFarthestRivalCountsAndKillingAllWins () {
-		Race (7, "set Player player_speed 0", "wait 1");
+		Race (7, "set Player player_speed 0", "set Rival Enim_Racing_Speed 0", "set Rival Racing_Next_Time 1000", "wait 2");
 		Assert.InRange (int.Parse (TextOf ("DistanceText")), Find ("Bike_2").transform.position.z - 2, Find ("Bike_2").transform.position.z);
-		Play ("trigger Rival Bat", "trigger Rival Bat", "trigger Bike_2 Bat", "trigger Bike_2 Bat", "wait 4.6");
+		// A killed leader is gone 4.5 s later, and the gap is then the rival's that is left.
+		Play ("trigger Bike_2 Bat", "trigger Bike_2 Bat", "wait 4.6");
+		Assert.Null (Find ("Bike_2"));
+		Assert.InRange (int.Parse (TextOf ("DistanceText")), Find ("Rival").transform.position.z - 2, Find ("Rival").transform.position.z);
+		string said = Play ("trigger Rival Bat", "trigger Rival Bat", "wait 4.6");
 		Assert.Equal ("You Have Killed all your Opponents", Get<UILabel> ("DistanceTicker").text);
-		Play ("wait 4.1");
+		said += Play ("wait 4.1");
 		Assert.True (Shown ("LevelClear"));
+		Assert.Equal (1, said.Split ("all bikers are destroyed").Length - 1);
 	}
 
 	[Fact]
