@@ -389,8 +389,8 @@ public class Enemy_Bike_AI : MonoBehaviour
 
                 Enim_Die();
                 BlastingEffects();
-                // Levels 0-3 have one rival, so its kill wins; enimycount is per instance and only
-                // increments in Enim_Die, so it reaches 1 here.
+                // enimycount is per instance and only increments in Enim_Die, so within one biker
+                // it reaches 1 here.
                 if(_Level <= 3 &&  enimycount ==1)
                 {
 					_Player.SendMessage("PlayWinAnimation" , SendMessageOptions.DontRequireReceiver);
