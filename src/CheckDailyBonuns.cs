@@ -34,11 +34,11 @@ public class CheckDailyBonuns : MonoBehaviour
 			// DateTime.ToString used when the value was stored.
 			System.DateTime previousTime =System.Convert.ToDateTime(PlayerPrefs.GetString("LoginDayTime"));
 			
-			System.TimeSpan NewTime = currentDate - previousTime;
-			print ("time difference is : "+NewTime.Hours+" dfsd"+NewTime.TotalHours+ "days : "+NewTime.TotalDays);
+			System.TimeSpan timeSinceLogin = currentDate - previousTime;
+			print ("time difference is : "+timeSinceLogin.Hours+" dfsd"+timeSinceLogin.TotalHours+ "days : "+timeSinceLogin.TotalDays);
 			// TotalDays > 1 is equivalent to TotalHours > 24. Either way the popup needs more than
 			// a full day, e.g. 24.5 hours.
-			if (NewTime.TotalHours >24 || NewTime.TotalDays>1)
+			if (timeSinceLogin.TotalHours >24 || timeSinceLogin.TotalDays>1)
 			{
 				print ("it is login after 24 hours");
 				Invoke("ShowDailyBonusPopUp" , 1f);
@@ -87,13 +87,13 @@ public class CheckDailyBonuns : MonoBehaviour
 		int previousStatus = PlayerPrefs.GetInt("CurrentGiftCollected" , 0);
 		PlayerPrefs.SetInt("CurrentGiftCollected",previousStatus+1);
 		
-		int test = PlayerPrefs.GetInt("TotalCoins" , 500);
-		print ("cash before addition is : "+test);
-		test+=reward;
-		PlayerPrefs.SetInt("TotalCoins" , test);
+		int totalCoins = PlayerPrefs.GetInt("TotalCoins" , 500);
+		print ("cash before addition is : "+totalCoins);
+		totalCoins+=reward;
+		PlayerPrefs.SetInt("TotalCoins" , totalCoins);
 		
-		test = PlayerPrefs.GetInt("TotalCoins" , 500);
-		print ("current after addition is : "+test);
+		totalCoins = PlayerPrefs.GetInt("TotalCoins" , 500);
+		print ("current after addition is : "+totalCoins);
 		// After the seventh gift (previous status 6) the counter goes back to 0, so it stays
 		// within the seven days 0..6.
 		if(previousStatus >=6)

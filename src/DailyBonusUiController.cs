@@ -22,7 +22,7 @@ public class DailyBonusUiController : MonoBehaviour
 
 	}
 
-	void onDisable ()
+	void OnDisable ()
 	{
 	}
 	
@@ -153,7 +153,7 @@ public class DailyBonusUiController : MonoBehaviour
 	{
 		// The effect is parented to the day's button so it appears over it. It is destroyed after
 		// 2 s.
-		GameObject CoinsObj =(GameObject) Instantiate(CoinsEffect,transform.position,Quaternion.identity);
+		GameObject CoinsObj = Instantiate(CoinsEffect,transform.position,Quaternion.identity);
 
 		CoinsObj.transform.parent = RewardImages[id].transform;
 		CoinsObj.transform.position = RewardImages[id].transform.position;
