@@ -211,8 +211,6 @@ public class CoinsOffersPanel : MonoBehaviour {
 			if(ref_MiniPanel.GetComponent<MiniPanel>()!=null){
 				ref_MiniPanel.GetComponent<MiniPanel>().ref_message.text="Come back in "+(int)remaining.TotalMinutes+"m:"+remaining.Seconds+"s\nOR Watch Video to earn dollars" ;
 			}
-			int hoursRemaining = (23-Difference.Hours);
-			
 			interactFalse();
 			
 		}
@@ -239,9 +237,8 @@ public class CoinsOffersPanel : MonoBehaviour {
 			currentDate=System.DateTime.Now;
 			// NowDate holds a long written as text. Convert.ToInt64 throws FormatException if it
 			// is not a number.
-			long temp = System.Convert.ToInt64(PlayerPrefs.GetString("NowDate"));
-			System.DateTime oldDate1 = System.DateTime.FromBinary(temp);
-			Difference=currentDate.Subtract(oldDate1);
+			System.DateTime claimDate = System.DateTime.FromBinary(System.Convert.ToInt64(PlayerPrefs.GetString("NowDate")));
+			Difference=currentDate.Subtract(claimDate);
 		}
 	}
 
