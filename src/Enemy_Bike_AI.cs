@@ -21,8 +21,8 @@ public class Enemy_Bike_AI : MonoBehaviour
     public float Racing_Next_Time = 2.0f;
     public float Health = 100.0f;
     public float Damage_Amount = 50.0f;
-    float Temp_Time;
-    float Racing_Temp_Time;
+    float Last_Reduce_Time;
+    float Last_Racing_Time;
     float _Current_Axis;
 
 	//AUdio Clips
@@ -41,8 +41,8 @@ public class Enemy_Bike_AI : MonoBehaviour
  
 	//BoxColliders
 	public BoxCollider _Collider;
-	public BoxCollider Find_Child;		//Foot Collider
-	public BoxCollider _Find_Foot;		//Punch Collider
+	public BoxCollider Find_Child;		//Punch Collider
+	public BoxCollider _Find_Foot;		//Foot Collider
 
     //Distance 
     public bool Now_Calculate_Distance;
@@ -87,8 +87,8 @@ public class Enemy_Bike_AI : MonoBehaviour
         AI_Car_Hit_Count = 0;
         Now_Calculate_Distance = false ;
         
-        Temp_Time = Time.time;
-        Racing_Temp_Time = Time.time;
+        Last_Reduce_Time = Time.time;
+        Last_Racing_Time = Time.time;
         
         In_Game_GUI = GameObject.FindGameObjectWithTag("game_gui");
 
@@ -132,9 +132,9 @@ public class Enemy_Bike_AI : MonoBehaviour
             {
                 // Drops Speed by 4 every Next_Time seconds until it reaches the floor of 20, e.g.
                 // 36 goes to 32, 28, 24, 20.
-                if (Speed > 20.0f && Time.time > Temp_Time + Next_Time)
+                if (Speed > 20.0f && Time.time > Last_Reduce_Time + Next_Time)
                 {
-                    Temp_Time = Time.time;
+                    Last_Reduce_Time = Time.time;
                     Reduce();
 
                 }
@@ -176,15 +176,15 @@ public class Enemy_Bike_AI : MonoBehaviour
                 Enim_Racing_Speed = Enim_Max_Racing_Speed;
                 if (_Level >= 0 && _Level <= 5)
                 {
-                    StartCoroutine(General(4.0f, 5));
+                    StartCoroutine(After_Delay(4.0f, 5));
                 }
             }
 
             // Every Racing_Next_Time seconds speed rises by 2, 3 or 4 depending on level band
             // (0-5, 6-10, above).
-            if(Time.time> Racing_Temp_Time + Racing_Next_Time )
+            if(Time.time> Last_Racing_Time + Racing_Next_Time )
             {
-                Racing_Temp_Time = Time.time;
+                Last_Racing_Time = Time.time;
                 if (_Level >= 0 && _Level <= 5)
                 {
                     Enim_Racing_Speed = Enim_Racing_Speed + 2.0f;
@@ -211,8 +211,8 @@ public class Enemy_Bike_AI : MonoBehaviour
         if (_Move_Left)
         {
             // The target is 2.5 units away each frame, so the step is capped by 6 units per
-            // second; the bike drifts until General type 2 or 6 clears the flag after 0.5 s, about
-            // 3 units.
+            // second; the bike drifts until After_Delay type 2 or 6 clears the flag after 0.5 s,
+            // about 3 units.
             transform.position = new Vector3(Mathf.MoveTowards(transform.position.x,
                                             transform.position.x - 2.5f, Time.deltaTime * 6),
                                           transform.position.y, transform.position.z);
@@ -231,7 +231,7 @@ public class Enemy_Bike_AI : MonoBehaviour
             {
                 _Move_Left = true;
                 Current_Lane+=1;
-                StartCoroutine(General(0.5f,2));
+                StartCoroutine(After_Delay(0.5f,2));
                 Only_Once = false;
             }
 
@@ -240,7 +240,7 @@ public class Enemy_Bike_AI : MonoBehaviour
                 if (!_Car_Is_At_Left)
                 {
                     _Move_Left = true;
-                    StartCoroutine(General(0.5f, 2));
+                    StartCoroutine(After_Delay(0.5f, 2));
                     Current_Lane += 1;
                     Only_Once = false;
                 }
@@ -248,7 +248,7 @@ public class Enemy_Bike_AI : MonoBehaviour
                 else if(!_Car_Is_At_Right)
                 {
                     _Move_Right = true;
-                    StartCoroutine(General(0.5f, 6));
+                    StartCoroutine(After_Delay(0.5f, 6));
                     Current_Lane -= 1;
                     Only_Once = false;
                 }
@@ -259,7 +259,7 @@ public class Enemy_Bike_AI : MonoBehaviour
                 if (!_Car_Is_At_Left)
                 {
                     _Move_Left = true;
-                    StartCoroutine(General(0.5f, 2));
+                    StartCoroutine(After_Delay(0.5f, 2));
                     Current_Lane += 1;
                     Only_Once = false;
                 }
@@ -267,7 +267,7 @@ public class Enemy_Bike_AI : MonoBehaviour
                 else if (!_Car_Is_At_Right)
                 {
                     _Move_Right = true;
-                    StartCoroutine(General(0.5f, 6));
+                    StartCoroutine(After_Delay(0.5f, 6));
                     Current_Lane -= 1;
                     Only_Once = false;
                 }
@@ -276,7 +276,7 @@ public class Enemy_Bike_AI : MonoBehaviour
             else if(Current_Lane == 4 && !_Car_Is_At_Right)
             {
               _Move_Right = true;
-              StartCoroutine(General(0.5f, 6));
+              StartCoroutine(After_Delay(0.5f, 6));
                Current_Lane -= 1;
                 Only_Once = false;
             }
@@ -362,7 +362,7 @@ public class Enemy_Bike_AI : MonoBehaviour
             {
                 Anim.Play("die");
                 Enim_Racing_Speed = 0.0f;
-                StartCoroutine(General(2.0f, 7));
+                StartCoroutine(After_Delay(2.0f, 7));
                 AudioSource.PlayClipAtPoint(Die_Sound, Camera.main.transform.position);
                 AI_Car_Hit_Count = 0;
                 Enim_Health.value = 0.0f;
@@ -394,7 +394,7 @@ public class Enemy_Bike_AI : MonoBehaviour
                 if(_Level <= 3 &&  enimycount ==1)
                 {
 					_Player.SendMessage("PlayWinAnimation" , SendMessageOptions.DontRequireReceiver);
-                    StartCoroutine(General(4.0f, 8));
+                    StartCoroutine(After_Delay(4.0f, 8));
 
                     Kill_Ticker.SetActive(true);
 
@@ -421,7 +421,7 @@ public class Enemy_Bike_AI : MonoBehaviour
             Find_Child.enabled = true;
             Anim.Play("Punch");
 
-             StartCoroutine(General(1.0f, 3));
+             StartCoroutine(After_Delay(1.0f, 3));
           }
         
 
@@ -430,7 +430,7 @@ public class Enemy_Bike_AI : MonoBehaviour
              _Find_Foot.enabled = true;
              Anim.Play("Kick");
 
-             StartCoroutine(General(0.5f, 4));
+             StartCoroutine(After_Delay(0.5f, 4));
           }
         }
         //Rocket Hit
@@ -441,7 +441,7 @@ public class Enemy_Bike_AI : MonoBehaviour
             Destroy(this.gameObject, 4.5f);
             Game_Over_By_Rocket.GetComponent<Game_Over>().Die_With_Rocket();
             
-            StartCoroutine(General(4.0f, 1));
+            StartCoroutine(After_Delay(4.0f, 1));
         }
     }
 
@@ -481,7 +481,7 @@ public class Enemy_Bike_AI : MonoBehaviour
     /// One delayed dispatcher; type picks the action: 1 game over, 2/6 end lane move, 3/4 disable
     /// punch/kick collider, 5 slow, 7 recover, 8 win screen.
     /// </summary>
-    IEnumerator General(float sec , int type)
+    IEnumerator After_Delay(float sec , int type)
     {
         yield return new WaitForSeconds(sec);
 

@@ -134,7 +134,7 @@ public class Find_Distance : MonoBehaviour
     {
         Distance_Ticker_Label.text = "You Have beat your Opponent " +Distance_To_Beat_Enim + ".m";
         Distance_Ticker.SetActive(true);
-        StartCoroutine(_GO(4.0f));
+        StartCoroutine(Show_Game_Won(4.0f));
     }
 
     public void Game_Won_Player_By_Killing()
@@ -142,7 +142,7 @@ public class Find_Distance : MonoBehaviour
         Player.SendMessage("PlayWinAnimation");
         Distance_Ticker_Label.text = "You Have Killed all your Opponents";
         Distance_Ticker.SetActive(true);
-        StartCoroutine(_GO(4.0f));
+        StartCoroutine(Show_Game_Won(4.0f));
     }
 
     public void Death_Count()
@@ -161,10 +161,8 @@ public class Find_Distance : MonoBehaviour
         if(Distance < 0)
         {
             Print_Distance.color = Color.red;
-            float mDistance = Distance;
             // A negative gap means the rival is ahead; it shows as a red positive number.
-            mDistance *= -1.0f;
-            Print_Distance.text = "" + (int)mDistance;
+            Print_Distance.text = "" + (int)-Distance;
         }
         else
         {
@@ -216,7 +214,7 @@ public class Find_Distance : MonoBehaviour
 
     }
 
-    IEnumerator _GO(float sec)
+    IEnumerator Show_Game_Won(float sec)
     {
         yield return new WaitForSeconds(sec);
         Time.timeScale = 0.0f;

@@ -6,12 +6,12 @@ public class Kick : MonoBehaviour
     public Animation Anim;
     public BoxCollider Foot_Collider;
 
-    float Temp_Time;
+    float Last_Kick_Time;
     float Next_Time = 1.0f;
     // Use this for initialization
     void Start()
     {
-        Temp_Time = Time.time;
+        Last_Kick_Time = Time.time;
     }
 
     // Update is called once per frame
@@ -22,9 +22,9 @@ public class Kick : MonoBehaviour
     public void kickk()
     {
         // Allows one kick per second; the foot collider is live for 0.75 s of it.
-        if (Time.time > Temp_Time + Next_Time)
+        if (Time.time > Last_Kick_Time + Next_Time)
         {
-            Temp_Time = Time.time;
+            Last_Kick_Time = Time.time;
             Anim.Play("Kick");
             Foot_Collider.enabled = true;
             StartCoroutine(Off_Collider(0.75f));
