@@ -12,7 +12,7 @@ public class main_menu_car : MonoBehaviour {
 	private int location_index;
 	private bool is_location;
 	private bool is_game_mode;
-	private bool is_car_seletion;
+	private bool is_car_selection;
 	
 	private bool is_settings;
 	private bool is_quit;
